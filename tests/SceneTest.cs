@@ -1,0 +1,18 @@
+using UnityEngine;
+using Xunit;
+
+// The engine's state is shared, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts in an empty level, with no saved settings and no interstitial shown.
+public abstract class SceneTest {
+	protected SceneTest(){
+		PlayerPrefs.DeleteAll();
+		Application.LoadLevel("Test");
+		MyAdsManager.numAdsShow = 0;
+	}
+
+	protected static void Play(float seconds){
+		for (float t = 0; t < seconds; t += 0.25f) Engine.Step(0.25f);
+	}
+}
