@@ -1,5 +1,5 @@
-// Stand-in for the HOTween tween library (Holoville), which no package registry serves: a small replacement
-// that really tweens a Vector3 property of its target, linearly, on each engine frame.
+// Stand-in for the HOTween tween library, which no package registry serves: it tweens a Vector3 property
+// of its target linearly on each engine frame.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -12,7 +12,7 @@ namespace Holoville.HOTween.Core {
 }
 
 namespace Holoville.HOTween.Plugins.Core {
-	// Moves one property of the target from its value when the tween began (share 0) to the end value (share 1).
+	// Moves a property of the target from its value when the tween began (share 0) to the end value (share 1).
 	public abstract class ABSTweenPlugin {
 		protected PropertyInfo property;
 		public abstract void Begin(object target);
@@ -42,7 +42,6 @@ namespace Holoville.HOTween {
 	public class TweenParms {
 		internal List<ABSTweenPlugin> plugins = new List<ABSTweenPlugin>();
 		public TweenParms Prop(string propertyName, Vector3 endValue){ plugins.Add(new PlugVector3(propertyName, endValue)); return this; }
-		// Linear is the only ease there is.
 		public TweenParms Ease(EaseType easeType) => this;
 	}
 

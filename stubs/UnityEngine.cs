@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine), which does not run here: only the members the game's scripts call.
-// Values are stored, messages delivered and frames stepped by Engine.Step; nothing is rendered, simulated or heard.
+// Stand-in for the Unity engine, which does not run here: only the members the scripts call. Values are stored,
+// messages delivered and frames stepped by Engine.Step; nothing is rendered, simulated or heard.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,7 +40,6 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static string loadedLevelName = "";
-		// No scene is built: the objects of the old level go, those kept by DontDestroyOnLoad stay.
 		public static void LoadLevel(string name){
 			foreach (GameObject g in Engine.scene.ToArray()) {
 				if (!g.kept && g.transform.parent == null) Object.Destroy(g);
@@ -49,7 +48,7 @@ namespace UnityEngine {
 		}
 	}
 
-	// The engine's frame: Start once, then Update and the due Invoke calls of every enabled behaviour of every active object.
+	// A frame: Start once, then Update and the due Invoke calls of each enabled behaviour of each active object.
 	public static class Engine {
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static float time;
@@ -137,7 +136,7 @@ namespace UnityEngine {
 		void Deliver(string methodName, object[] args, SendMessageOptions options){
 			bool received = false;
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray()) received |= b.Send(methodName, args);
-			if (!received && options == SendMessageOptions.RequireReceiver) throw new InvalidOperationException("SendMessage " + methodName + " has no receiver!");
+			if (!received && options == SendMessageOptions.RequireReceiver) throw new InvalidOperationException(methodName + " has no receiver");
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) => Engine.scene.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
@@ -159,7 +158,6 @@ namespace UnityEngine {
 		public Collider2D collider2D => gameObject.collider2D;
 		public Rigidbody2D rigidbody2D => gameObject.rigidbody2D;
 		public AudioSource audio => gameObject.audio;
-		public ParticleSystem particleSystem => gameObject.particleSystem;
 	}
 
 	public class Transform : Component {
@@ -172,7 +170,6 @@ namespace UnityEngine {
 			get => up == null ? localPosition : up.position + localPosition;
 			set => localPosition = up == null ? value : value - up.position;
 		}
-		// Setting the parent keeps the world position.
 		public Transform parent {
 			get => up;
 			set {
@@ -190,7 +187,7 @@ namespace UnityEngine {
 	public class Behaviour : Component { public bool enabled = true; }
 
 	public class MonoBehaviour : Behaviour {
-		internal struct Call { public string method; public float due, repeat; }
+		internal class Call { public string method; public float due, repeat; }
 		internal List<Call> invokes = new List<Call>();
 		internal bool started;
 
@@ -200,7 +197,6 @@ namespace UnityEngine {
 		}
 		public static void print(object message){ Console.WriteLine(message); }
 
-		// Calls the named method, private ones too, when this script has one taking these arguments.
 		internal bool Send(string methodName, params object[] args){
 			MethodInfo method = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
@@ -219,7 +215,7 @@ namespace UnityEngine {
 				Call call = invokes[i];
 				if (call.due > Engine.time) continue;
 				if (call.repeat < 0) invokes.RemoveAt(i--);
-				else invokes[i] = new Call { method = call.method, due = call.due + call.repeat, repeat = call.repeat };
+				else call.due += call.repeat;
 				Send(call.method);
 			}
 		}

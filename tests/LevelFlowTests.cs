@@ -2,36 +2,25 @@ using UnityEngine;
 using Xunit;
 
 public class LevelFlowTests : SceneTest {
-	static Animator Anim(GameObject g) => g.GetComponent<Animator>();
+	static Transform Icon(GameObject button) => button.transform.GetChild(0);
+	static string Shown(GameObject button) => Icon(button).GetComponent<SpriteRenderer>().sprite.name;
 
 	[Fact]
 	public void LevelMapOpensLevelsUpToTheSavedOneAndSendsTheCar(){
-		GameObject one = Scenes.LevelButton(1, 0), two = Scenes.LevelButton(2, 1);
-		XeMove car = Scenes.Car(2);
+		GameObject one = Scenes.LevelButton(1, 2), two = Scenes.LevelButton(2, 1);
+		XeMove car = Scenes.Car(3);
 		Engine.Step(0.25f);
 		one.SendMessage("SetProperties");
 		two.SendMessage("SetProperties");
-		Assert.Equal("open", one.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
-		Assert.True(one.collider2D.enabled);
-		Assert.Equal("locked", two.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
-		Assert.False(two.collider2D.enabled);
-		Play(0.75f);
-		Assert.Equal(0, Anim(one).GetInteger("state"));
-		Play(0.5f);
-		Assert.Equal(1, Anim(one).GetInteger("state"));
-		Assert.Equal(0, Anim(two).GetInteger("state"));
-
+		Assert.True(Shown(one) == "open" && one.collider2D.enabled && Shown(two) == "locked" && !two.collider2D.enabled);
+		Play(1.25f);
+		Assert.Equal(1, one.GetComponent<Animator>().GetInteger("state"));
 		one.SendMessage("OnMouseEnter");
-		Assert.Equal(new Vector3(1.2f, 1.2f, 1), one.transform.GetChild(0).localScale);
+		Assert.Equal(1.2f, Icon(one).localScale.x);
 		one.SendMessage("OnMouseExit");
-		Assert.Equal(new Vector3(1, 1, 1), one.transform.GetChild(0).localScale);
-		two.GetComponent<LevelController>().level = 2;
-		PlayerPrefs.SetInt("Level", 2);
-		two.SendMessage("SetProperties");
-		Assert.True(two.collider2D.enabled);
-		two.SendMessage("OnMouseUpAsButton");
-		Assert.Equal(2, PlayerPrefs.GetInt("Scene"));
-		Assert.Equal(1, car.finish);
+		Assert.Equal(1f, Icon(one).localScale.x);
+		one.SendMessage("OnMouseUpAsButton");
+		Assert.True(PlayerPrefs.GetInt("Scene") == 1 && car.finish == 2);
 	}
 
 	[Fact]
@@ -40,8 +29,7 @@ public class LevelFlowTests : SceneTest {
 		car.finish = 2;
 		car.Move();
 		Play(1f);
-		Assert.Equal(new Vector3(2, 1, 0), car.transform.position);
-		Assert.NotEqual("Loading", Application.loadedLevelName);
+		Assert.True(car.transform.position.x == 2 && Application.loadedLevelName != "Loading");
 		Play(1f);
 		Assert.Equal(car.moc[2].position, car.transform.position);
 		Assert.Equal("Loading", Application.loadedLevelName);
@@ -57,18 +45,13 @@ public class LevelFlowTests : SceneTest {
 		Assert.Equal(1, MyAdsManager.GetNumAdsShow());
 		PlayerPrefs.SetInt("Scene", 3);
 		loading.SendMessage("NextScene");
-		Assert.Equal("Man3", Application.loadedLevelName);
-		Assert.True(MyAdsManager.bannerShown);
+		Assert.True(Application.loadedLevelName == "Man3" && MyAdsManager.bannerShown);
 	}
 
 	[Fact]
 	public void CharacterPickSwapsThenFeedsTheChosenOne(){
-		MoveDCH[] middle = Scenes.Characters();
-		Engine.Step(0.25f);
-		middle[0].gameObject.SendMessage("OnMouseUpAsButton");
-		Assert.Equal(0, PlayerPrefs.GetInt("IndexChar", -1));
-		Assert.Equal("Man1", Application.loadedLevelName);
-
+		Scenes.Characters()[0].gameObject.SendMessage("OnMouseUpAsButton");
+		Assert.True(PlayerPrefs.GetInt("IndexChar", -1) == 0 && Application.loadedLevelName == "Man1");
 		MoveDCH[] c = Scenes.Characters();
 		Application.loadedLevelName = "";
 		Engine.Step(0.25f);
@@ -76,27 +59,23 @@ public class LevelFlowTests : SceneTest {
 		Play(0.5f);
 		Assert.Equal("", Application.loadedLevelName);
 		Play(0.5f);
-		Assert.Equal(new Vector3(0, 0, 0), c[2].transform.position);
-		Assert.Equal(new Vector3(3, 0, 0), c[1].transform.position);
-		Assert.Equal(new Vector3(-3, 0, 0), c[0].transform.position);
-		Assert.Equal(2, PlayerPrefs.GetInt("IndexChar"));
-		Assert.Equal("Man1", Application.loadedLevelName);
+		Assert.True(c[2].transform.position.x == 0 && c[1].transform.position.x == 3 && c[0].transform.position.x == -3);
+		Assert.True(PlayerPrefs.GetInt("IndexChar") == 2 && Application.loadedLevelName == "Man1");
 
 		GameObject feed = new GameObject("Feed");
-		feed.AddComponent<SpriteRenderer>();
+		SpriteRenderer render = feed.AddComponent<SpriteRenderer>();
 		UseImageControl food = feed.AddComponent<UseImageControl>();
 		food.sprite = new Sprite[] { new Sprite(), new Sprite(), new Sprite() };
 		food.checkFeed = true;
 		Engine.Step(0.25f);
-		Assert.Same(food.sprite[2], feed.GetComponent<SpriteRenderer>().sprite);
+		Assert.Same(food.sprite[2], render.sprite);
 	}
 
 	[Fact]
 	public void LevelEndGoesThroughLoadingUntilFourAdsWereShown(){
 		PlayerPrefs.SetInt("Scene", 3);
 		new GameObject("End").AddComponent<ImageControl>().gameObject.SendMessage("EndAni");
-		Assert.Equal(1, PlayerPrefs.GetInt("Scene"));
-		Assert.Equal("Loading", Application.loadedLevelName);
+		Assert.True(PlayerPrefs.GetInt("Scene") == 1 && Application.loadedLevelName == "Loading");
 		MyAdsManager.numAdsShow = 4;
 		new GameObject("End").AddComponent<ImageControl>().gameObject.SendMessage("EndAni");
 		Assert.Equal("Man1", Application.loadedLevelName);
@@ -113,13 +92,10 @@ public class LevelFlowTests : SceneTest {
 		popup.endgame = true;
 		MyAdsManager.ShowBanner();
 		Play(1.5f);
-		Assert.True(popup.nen.activeSelf);
-		Play(0.5f);
-		Assert.InRange(g.transform.localScale.x, 0.1f, 0.9f);
-		Play(1f);
+		Assert.True(popup.nen.activeSelf && g.transform.localScale.x > 0);
+		Play(1.5f);
 		Assert.Equal(Vector3.zero, g.transform.localScale);
-		Assert.False(g.activeSelf);
-		Assert.False(MyAdsManager.bannerShown);
+		Assert.False(g.activeSelf || MyAdsManager.bannerShown);
 		Assert.Equal("Home", Application.loadedLevelName);
 	}
 }

@@ -1,10 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-// The engine's state is shared, so the tests run one at a time.
+// The engine's state is shared: the tests run one at a time, each in an empty level with nothing saved.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts in an empty level, with no saved settings and no interstitial shown.
 public abstract class SceneTest {
 	protected SceneTest(){
 		PlayerPrefs.DeleteAll();

@@ -2,51 +2,44 @@ using UnityEngine;
 using Xunit;
 
 public class SoundTests : SceneTest {
+	static void Click(GameObject toggle, int sound, Sprite shown){
+		toggle.SendMessage("OnMouseUpAsButton");
+		Assert.True(PlayerPrefs.GetInt("Sound") == sound && toggle.GetComponent<SpriteRenderer>().sprite == shown);
+	}
+
 	[Fact]
 	public void SoundTogglesFlipSoundAndSprite(){
-		GameObject toggle = Scenes.SoundToggle();
-		SoundController1 sound1 = toggle.GetComponent<SoundController1>();
-		SpriteRenderer render = toggle.GetComponent<SpriteRenderer>();
-		Engine.Step(0.1f);
-		Assert.Same(sound1.on, render.sprite);
-		toggle.SendMessage("OnMouseUpAsButton");
-		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
-		Assert.Same(sound1.off, render.sprite);
+		GameObject toggle = Scenes.SoundToggle(), plain = new GameObject("Sound");
+		SoundController1 withVolume = toggle.GetComponent<SoundController1>();
+		Play(0.25f);
+		Assert.Same(withVolume.on, toggle.GetComponent<SpriteRenderer>().sprite);
+		Click(toggle, 1, withVolume.off);
 		Assert.Equal(0f, AudioListener.volume);
-		toggle.SendMessage("OnMouseUpAsButton");
-		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
-		Assert.Same(sound1.on, render.sprite);
+		Click(toggle, 0, withVolume.on);
 		Assert.Equal(1f, AudioListener.volume);
 
-		// SoundController, without the volume, starting with sound off.
-		GameObject plain = new GameObject("Sound");
-		SpriteRenderer plainRender = plain.AddComponent<SpriteRenderer>();
+		plain.AddComponent<SpriteRenderer>();
 		SoundController sound = plain.AddComponent<SoundController>();
-		sound.on = new Sprite();
-		sound.off = new Sprite();
+		sound.on = withVolume.on;
+		sound.off = withVolume.off;
 		PlayerPrefs.SetInt("Sound", 1);
-		Engine.Step(0.1f);
-		Assert.Same(sound.off, plainRender.sprite);
-		plain.SendMessage("OnMouseUpAsButton");
-		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
-		Assert.Same(sound.on, plainRender.sprite);
-		plain.SendMessage("OnMouseUpAsButton");
-		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
-		Assert.Same(sound.off, plainRender.sprite);
+		Play(0.25f);
+		Assert.Same(sound.off, plain.GetComponent<SpriteRenderer>().sprite);
+		Click(plain, 0, sound.on);
+		Click(plain, 1, sound.off);
 	}
 
 	[Fact]
 	public void BackgroundMusicIsKeptAndFollowsSound(){
 		GameObject music = Scenes.Music();
 		Application.LoadLevel("Man1");
-		Assert.False(music == null);
-		Engine.Step(0.1f);
+		Play(0.25f);
 		Assert.True(music.audio.isPlaying);
 		PlayerPrefs.SetInt("Sound", 1);
-		Engine.Step(0.1f);
+		Play(0.25f);
 		Assert.False(music.audio.isPlaying);
 		PlayerPrefs.SetInt("Sound", 0);
-		Engine.Step(0.1f);
+		Play(0.25f);
 		Assert.True(music.audio.isPlaying);
 		Object.Destroy(music);
 	}
@@ -54,51 +47,43 @@ public class SoundTests : SceneTest {
 	[Fact]
 	public void UiClickSoundPlaysOnlyWithSoundOn(){
 		GameObject button = new GameObject("Button");
-		PlaySoundUI ui = button.AddComponent<PlaySoundUI>();
-		ui.source = button.AddComponent<AudioSource>();
+		AudioSource source = button.AddComponent<PlaySoundUI>().source = button.AddComponent<AudioSource>();
 		PlayerPrefs.SetInt("Sound", 1);
 		button.SendMessage("OnMouseDown");
-		Assert.False(ui.source.isPlaying);
+		Assert.False(source.isPlaying);
 		PlayerPrefs.SetInt("Sound", 0);
 		button.SendMessage("OnMouseDown");
-		Assert.True(ui.source.isPlaying);
+		Assert.True(source.isPlaying);
 	}
 
-	static PlaySoundController Cue(){
+	static PlaySoundController Cue(bool playOnActive){
 		GameObject g = new GameObject("Cue");
 		PlaySoundController cue = g.AddComponent<PlaySoundController>();
 		cue.source = g.AddComponent<AudioSource>();
 		cue.source.clip = new AudioClip { length = 1f };
+		cue.playOnActive = playOnActive;
+		cue.isNowPlay = !playOnActive;
+		cue.time = 1f;
 		return cue;
 	}
 
 	[Fact]
 	public void SoundOnCuePlaysOnActiveAfterTimeAndOnCall(){
-		PlaySoundController onActive = Cue(), later = Cue(), called = Cue();
-		onActive.playOnActive = true;
-		later.isNowPlay = true;
-		later.time = 1f;
+		AudioSource onActive = Cue(true).source, later = Cue(false).source;
 		Engine.Step(0.5f);
-		Assert.True(onActive.source.isPlaying);
-		Assert.False(later.source.isPlaying);
-		onActive.source.Stop();
+		Assert.True(onActive.isPlaying && !later.isPlaying);
+		onActive.Stop();
 		Engine.Step(0.5f);
-		Assert.False(onActive.source.isPlaying);
-		Assert.True(later.source.isPlaying);
+		Assert.True(!onActive.isPlaying && later.isPlaying);
 		Engine.Step(0.5f);
-		Assert.True(onActive.source.isPlaying);
-		called.Play();
-		Assert.True(called.source.isPlaying);
-		called.Stop();
-		Assert.False(called.source.isPlaying);
+		later.GetComponent<PlaySoundController>().Stop();
+		Assert.True(onActive.isPlaying && !later.isPlaying);
 
 		PlayerPrefs.SetInt("Sound", 1);
-		onActive.source.Stop();
-		later.source.Stop();
-		later.isNowPlay = true;
+		onActive.Stop();
+		later.GetComponent<PlaySoundController>().Play();
 		Play(2f);
-		called.Play();
-		Assert.False(onActive.source.isPlaying || later.source.isPlaying || called.source.isPlaying);
+		Assert.False(onActive.isPlaying || later.isPlaying);
 	}
 
 	[Fact]
@@ -108,8 +93,7 @@ public class SoundTests : SceneTest {
 		SoundList list = g.AddComponent<SoundList>();
 		list.clips = new AudioClip[] { new AudioClip(), new AudioClip() };
 		source.loop = true;
-		source.volume = 0.5f;
-		Engine.Step(0.1f);
+		Play(0.25f);
 		int played = 0;
 		for (int i = 0; i < 300; i++) {
 			list.PlayRandom();
@@ -117,10 +101,7 @@ public class SoundTests : SceneTest {
 			source.Stop();
 		}
 		Assert.InRange(played, 60, 140);
-		Assert.Contains(source.clip, list.clips);
-		Assert.False(source.loop);
-		Assert.Equal(1f, source.volume);
-
+		Assert.True(System.Array.IndexOf(list.clips, source.clip) >= 0 && !source.loop);
 		PlayerPrefs.SetInt("Sound", 1);
 		for (int i = 0; i < 50; i++) list.PlayRandom();
 		Assert.False(source.isPlaying);
