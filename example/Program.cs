@@ -1,5 +1,4 @@
-// The start: plays Unity's part. It builds the scenes' objects, sends the clicks and animation events
-// that Unity would send, steps the frames and prints what the game's scripts do.
+// The start: builds the scenes' objects, sends Unity's clicks and animation events, steps frames, prints what follows.
 using System;
 using UnityEngine;
 

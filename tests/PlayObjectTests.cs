@@ -112,6 +112,8 @@ public class PlayObjectTests : SceneTest {
 		Assert.True(!sub.activeSelf && !g.collider2D.enabled && ani.GetInteger("state") == 1);
 		Send(g, "SetAniDefault", "StopSource");
 		Assert.False(ani.GetInteger("state") == 1 || c.source.isPlaying);
+		Send(g, "RunAnim", "PlaySource");
+		Assert.True(ani.GetInteger("state") == 1 && c.source.isPlaying);
 		Sprite sprite = new Sprite();
 		c.duplicate = Thing();
 		c.shadow = Thing();
@@ -119,6 +121,7 @@ public class PlayObjectTests : SceneTest {
 		c.Show(sprite);
 		Assert.True(c.duplicate.GetComponent<SpriteRenderer>().sprite == sprite && c.shadow.activeSelf);
 		PlayerPrefs.SetInt("Sound", 1);
+		c.source.Stop();
 		g.AddComponent<Rigidbody2D>();
 		Send(g, "Hidden2", "RungLong");
 		Assert.True(!c.source.isPlaying && g.rigidbody2D.gravityScale == 0.5f);
