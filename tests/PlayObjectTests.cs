@@ -51,12 +51,13 @@ public class PlayObjectTests : SceneTest {
 	public void ItemShowsTheChosenSprite(){
 		GameObject g = Thing();
 		SpriteRenderer render = g.GetComponent<SpriteRenderer>();
-		UseImageControl item = Item(g);
-		item.checkZ = item.checkCouter = true;
+		UseImageControl item = Item(g), pick = Item(Thing());
+		item.checkZ = item.checkCouter = pick.random = true;
 		item.listCouter = new GameObject[] { Thing() };
 		item.anny = Thing();
 		item.anny.SetActive(false);
 		Play(0.25f);
+		Assert.Contains(pick.GetComponent<SpriteRenderer>().sprite, pick.sprite);
 		int spawned = Spawned.count;
 		item.Show(4);
 		Assert.True(render.sprite == item.sprite[4] && g.transform.localPosition.z == -3f);
