@@ -8,16 +8,11 @@ public class MoveDCH : MonoBehaviour {
 
 	public Transform one;
 	public Transform two;
-	Transform static1;
-	Transform static2;
-	Transform static3;
 	public int index;
 
 	// Use this for initialization
 	void Start () {
-		static1 = transform;
-		static2 = one;
-		static3 = two;
+	
 	}
 	
 	// Update is called once per frame
@@ -30,14 +25,14 @@ public class MoveDCH : MonoBehaviour {
 			CallPick();	
 		}
 		else{
-			TweenParms temp = new TweenParms ().Prop ("position", static2.position).Ease (EaseType.Linear);
+			TweenParms temp = new TweenParms ().Prop ("position", one.position).Ease (EaseType.Linear);
 			HOTween.To (transform, 1, temp).ApplyCallback (CallbackType.OnComplete, CallPick);
 		
-			TweenParms temp1 = new TweenParms ().Prop ("position", static1.position).Ease (EaseType.Linear);
+			TweenParms temp1 = new TweenParms ().Prop ("position", transform.position).Ease (EaseType.Linear);
 			HOTween.To (two,1,temp1);
 
 
-			TweenParms temp2 = new TweenParms ().Prop ("position", static3.position).Ease (EaseType.Linear);
+			TweenParms temp2 = new TweenParms ().Prop ("position", two.position).Ease (EaseType.Linear);
 			HOTween.To (one,1,temp2);
 		}
 	}
