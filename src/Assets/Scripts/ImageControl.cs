@@ -8,7 +8,7 @@ public class ImageControl : MonoBehaviour {
 	 public string mess;
 	 GameObject obTrigger;
 	 private bool checkShowToHidden;
-	 private bool check;
+	 private bool fadingOut;
 	 public AudioSource source;
 	 public Material[] mater;
 	 public GameObject effect;
@@ -24,10 +24,10 @@ public class ImageControl : MonoBehaviour {
 			Color temp= GetComponent<SpriteRenderer>().color;
 			temp.a+= Time.deltaTime * 0.5f;
 			if (temp.a >=1f) {
-				check =true;
+				fadingOut =true;
 			}
 			
-			if (check) {
+			if (fadingOut) {
 				temp.a -= Time.deltaTime;
 			}
 			GetComponent<SpriteRenderer>().color= temp;

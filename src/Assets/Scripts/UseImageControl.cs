@@ -7,7 +7,7 @@ public class UseImageControl : MonoBehaviour {
 	public bool random;
 	public bool check;
 	public int id;
-	private bool visiable;
+	private bool fadingOut;
 	public bool isBox;
 	public GameObject[] listCouter;
 	public GameObject anny;
@@ -41,7 +41,7 @@ public class UseImageControl : MonoBehaviour {
 			check = false;
 		}
 
-		if (visiable) {
+		if (fadingOut) {
 			Color temp = gameObject.GetComponent<SpriteRenderer>().color;
 			temp.a -= 0.005f;
 			if(temp.a<=0)
@@ -149,7 +149,7 @@ public class UseImageControl : MonoBehaviour {
 		check = true;
 	}
 	void Hidden(){
-		visiable = true;
+		fadingOut = true;
 	}
 	void SetStateDefault(){
 		print ("acx");
