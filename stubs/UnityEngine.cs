@@ -10,6 +10,7 @@ namespace UnityEngine {
 		public float x, y, z;
 		public Vector3(float x, float y, float z){ this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero => new Vector3();
+		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);

@@ -36,10 +36,10 @@ public class LevelController : MonoBehaviour {
 	}
 
 	void OnMouseEnter(){
-		transform.GetChild (0).transform.localScale =new Vector3(1.2f,1.2f,1);
+		transform.GetChild (0).localScale =new Vector3(1.2f,1.2f,1);
 	}
 	void OnMouseExit(){
-		transform.GetChild (0).transform.localScale = new Vector3 (1, 1, 1);
+		transform.GetChild (0).localScale = Vector3.one;
 		
 	}
 	void OnMouseUpAsButton(){
